@@ -76,7 +76,7 @@ namespace Telerik.WebControls.Design.Ajax
 		/// The TypeConverter attribute sits on the action-list property because that property, not
 		/// the manager's, is what the smart-tag menu edits.
 		/// </summary>
-		[TypeConverter(typeof(Telerik.WebControls.Design.Ajax.LoadingPanelIDConverter))]
+		[TypeConverter(typeof(Telerik.WebControls.LoadingPanelIDConverter))]
 		public string DefaultLoadingPanelID
 		{
 			get
