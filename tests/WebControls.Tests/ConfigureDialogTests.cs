@@ -1,9 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.ComponentModel.Design;
+using System.Drawing.Design;
 using System.Windows.Forms;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
+using Stubs;
 using Telerik.WebControls;
 using Telerik.WebControls.Design.Ajax;
 using Xunit;
@@ -39,9 +43,10 @@ namespace WebControls.Tests
 		}
 
 		/// <summary>
-		/// Runs the action on the dialog once it shows, whoever opens it.
+		/// Runs the action on the dialog once it shows, whoever opens it; returns the handler that
+		/// waits for it.
 		/// </summary>
-		internal static void WhenDialogShows(Action<Form> action)
+		internal static EventHandler WhenDialogShows(Action<Form> action)
 		{
 			EventHandler idle = null;
 			idle = delegate
@@ -57,6 +62,7 @@ namespace WebControls.Tests
 				}
 			};
 			Application.Idle += idle;
+			return idle;
 		}
 
 		internal static T Find<T>(Form dialog, string name) where T : System.Windows.Forms.Control
@@ -125,6 +131,55 @@ namespace WebControls.Tests
 			Assert.True(updatedChecked);
 			AjaxSetting setting = (AjaxSetting)Assert.Single(manager.AjaxSettings);
 			Assert.Same(label1, Assert.Single(setting.UpdatedControls));
+		}
+
+		static UITypeEditor AjaxSettingsEditor(RadAjaxManager manager)
+		{
+			return (UITypeEditor)TypeDescriptor.GetProperties(manager)["AjaxSettings"].GetEditor(typeof(UITypeEditor));
+		}
+
+		[Fact]
+		public void AjaxSettingsEditorEditsTheSettingsInATransaction()
+		{
+			DesignHost host = new DesignHost();
+			host.Add(manager);
+			List<object> changed = new List<object>();
+			host.ComponentChanged += delegate(object sender, ComponentChangedEventArgs e) { changed.Add(e.Component); };
+			WhenDialogShows(delegate(Form dialog)
+			{
+				Node(dialog, "tvInitiators", "Button2").Checked = true;
+				Node(dialog, "tvUpdated", "Label1").Checked = true;
+				Find<Button>(dialog, "btnOK").PerformClick();
+			});
+
+			object result = AjaxSettingsEditor(manager).EditValue(new TypeDescriptorContext(manager), host, manager.AjaxSettings);
+
+			Assert.Same(manager.AjaxSettings, result);
+			Assert.Equal("[{AjaxControlID:'Button2',UpdatedControls:[{ControlID:'Label1',LoadingPanelID:''}]}]",
+				manager.AjaxSettings.SerializeToJavascript(manager));
+			Assert.Equal(new[] { "ControlsToUpdateDesigner" }, host.CommittedTransactions);
+			Assert.Equal(new object[] { manager }, changed);
+		}
+
+		[Fact]
+		public void AjaxSettingsEditorWithoutEditorServiceOpensNothing()
+		{
+			DesignHost host = new DesignHost();
+			host.Add(manager);
+			bool opened = false;
+			EventHandler idle = WhenDialogShows(delegate(Form dialog)
+			{
+				opened = true;
+				Find<Button>(dialog, "btnCancel").PerformClick();
+			});
+			object value = new AjaxSettingsCollection();
+
+			object result = AjaxSettingsEditor(manager).EditValue(new TypeDescriptorContext(manager), new ServiceContainer(), value);
+			Application.Idle -= idle;
+
+			Assert.Same(value, result);
+			Assert.False(opened);
+			Assert.Empty(host.CommittedTransactions);
 		}
 	}
 }
