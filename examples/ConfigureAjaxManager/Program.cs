@@ -47,7 +47,7 @@ namespace ConfigureAjaxManager
 			host.Add(loadingPanel);
 
 			UITypeEditor editor = (UITypeEditor)TypeDescriptor.GetProperties(manager)["AjaxSettings"].GetEditor(typeof(UITypeEditor));
-			editor.EditValue(new Context(manager), host, manager.AjaxSettings);
+			editor.EditValue(new TypeDescriptorContext(manager), host, manager.AjaxSettings);
 
 			foreach (AjaxSetting setting in manager.AjaxSettings)
 			{
@@ -62,25 +62,5 @@ namespace ConfigureAjaxManager
 				Console.WriteLine("committed: " + transaction);
 			}
 		}
-	}
-
-	/// <summary>
-	/// The context that a property grid hands to the editor: the edited manager.
-	/// </summary>
-	class Context : ITypeDescriptorContext
-	{
-		private object instance;
-
-		public Context(object instance)
-		{
-			this.instance = instance;
-		}
-
-		public object Instance { get { return instance; } }
-		public IContainer Container { get { return null; } }
-		public PropertyDescriptor PropertyDescriptor { get { return null; } }
-		public bool OnComponentChanging() { return true; }
-		public void OnComponentChanged() { }
-		public object GetService(Type serviceType) { return null; }
 	}
 }

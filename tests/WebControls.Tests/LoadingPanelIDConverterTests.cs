@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Linq;
 using System.Web.UI.WebControls;
+using Stubs;
 using Telerik.WebControls;
 using Xunit;
 

@@ -1,12 +1,13 @@
+/*
+ * Stand-in for the context that the designer's property browser hands to a type converter or a
+ * UITypeEditor: the edited instance alone, with no container, property or services.
+ */
 using System;
 using System.ComponentModel;
 
-namespace WebControls.Tests
+namespace Stubs
 {
-	/// <summary>
-	/// The context a property grid hands to a converter or editor: the edited instance alone.
-	/// </summary>
-	class TypeDescriptorContext : ITypeDescriptorContext
+	public class TypeDescriptorContext : ITypeDescriptorContext
 	{
 		readonly object instance;
 
