@@ -133,6 +133,41 @@ namespace WebControls.Tests
 			Assert.Same(label1, Assert.Single(setting.UpdatedControls));
 		}
 
+		[Fact]
+		public void CheckedRootOfTheUpdatedTreeAddsNoControl()
+		{
+			WhenDialogShows(delegate(Form dialog)
+			{
+				Node(dialog, "tvInitiators", "Button1").Checked = true;
+				Find<TreeView>(dialog, "tvUpdated").Nodes[0].Checked = true;
+				Node(dialog, "tvUpdated", "Label1").Checked = true;
+				Find<Button>(dialog, "btnOK").PerformClick();
+			});
+
+			new RadAjaxManagerFormDesigner().EditProperties(manager);
+
+			Assert.Equal("[{AjaxControlID:'Button1',UpdatedControls:[{ControlID:'Label1',LoadingPanelID:''}]}]",
+				manager.AjaxSettings.SerializeToJavascript(manager));
+		}
+
+		[Fact]
+		public void SelectingTheRootInitiatorDisablesTheUpdatedTree()
+		{
+			bool enabled = true;
+			WhenDialogShows(delegate(Form dialog)
+			{
+				TreeView initiators = Find<TreeView>(dialog, "tvInitiators");
+				Node(dialog, "tvInitiators", "Button1").Checked = true;
+				initiators.SelectedNode = initiators.Nodes[0];
+				enabled = Find<TreeView>(dialog, "tvUpdated").Enabled;
+				Find<Button>(dialog, "btnCancel").PerformClick();
+			});
+
+			new RadAjaxManagerFormDesigner().EditProperties(manager);
+
+			Assert.False(enabled);
+		}
+
 		static UITypeEditor AjaxSettingsEditor(RadAjaxManager manager)
 		{
 			return (UITypeEditor)TypeDescriptor.GetProperties(manager)["AjaxSettings"].GetEditor(typeof(UITypeEditor));

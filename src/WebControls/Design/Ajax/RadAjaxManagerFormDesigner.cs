@@ -91,12 +91,13 @@ namespace Telerik.WebControls.Design.Ajax
 		}
 
 		/// <summary>
-		/// A checked node is added and its subtree is skipped, so a checked parent hides any
-		/// checked descendants.
+		/// A checked node that holds its AjaxUpdatedControl is added and its subtree is skipped, so
+		/// a checked parent hides any checked descendants. A checked root holds none, so its children
+		/// are still read.
 		/// </summary>
 		private void GetUpdatedControlsRecursive(TreeNode node, AjaxUpdatedControlsCollection updatedControls)
 		{
-			if(node.Checked)
+			if(node.Checked && node.Tag is AjaxUpdatedControl)
 			{
 				updatedControls.Add(node.Tag as AjaxUpdatedControl);
 				return;
@@ -578,6 +579,8 @@ namespace Telerik.WebControls.Design.Ajax
 		{
 			if(e.Node.Text.Equals("CONTROLS:"))
 			{
+				// The root has no updated controls of its own.
+				tvUpdated.Enabled = false;
 				if(e.Node.Checked)
 				{
 					// The root is only a container, so checking it is undone.
