@@ -151,8 +151,8 @@ namespace Telerik.WebControls
 				{
 					existingSetting.UpdatedControls.AddRange( ajaxSetting.UpdatedControls );
 					// In the merge case the passed setting object is not stored. The return is the
-					// current Count, e.g. 3 when merging into any of three existing settings.
-					return this.List.Count;
+					// index of the setting merged into.
+					return this.List.IndexOf(existingSetting);
 				}
 			}
 

@@ -49,11 +49,11 @@ namespace Telerik.WebControls
 		/// <summary>
 		/// Needs HttpContext.Current, so it works only inside a request. "~/" becomes the
 		/// application path with a trailing slash, for example "~/S.asmx" under "/app" gives
-		/// "/app/S.asmx".
+		/// "/app/S.asmx". A path without "~" is returned as it is.
 		/// </summary>
 		internal static string ResolveURI(string servicePath)
 		{
-			string relativeUrl = string.Empty;
+			string relativeUrl = servicePath;
 			if(servicePath.IndexOf("~") != - 1)
 			{
 				relativeUrl = servicePath.Replace("~/", ClientProxyScriptGenerator.EndWithSlash(System.Web.HttpContext.Current.Request.ApplicationPath));

@@ -41,9 +41,15 @@ namespace Telerik.WebControls
 			{
 				site = (((Telerik.WebControls.Design.Ajax.ActionList)context.Instance).Component as Control).Site;
 			}
-			else
+			else if (context.Instance is Control)
 			{
 				site = (context.Instance as Control).Site;			
+			}
+
+			// Several selected objects, or a control that is not sited, give no list.
+			if (site == null)
+			{
+				return null;
 			}
 			
 			ArrayList list = new ArrayList();

@@ -34,7 +34,7 @@ namespace Telerik.WebControls.RadAjaxUtils
 			//use an empty target namespace
 			coll.Add("",xsdDoc);
 			//read the document contents through a validating reader
-			XmlTextReader docReader = new XmlTextReader(new MemoryStream(Encoding.ASCII.GetBytes(xmlDoc.OuterXml)));
+			XmlTextReader docReader = new XmlTextReader(new StringReader(xmlDoc.OuterXml));
 			XmlValidatingReader validatingReader = new XmlValidatingReader(docReader);
 			validatingReader.XmlResolver = null;
 			//attach the Xsd

@@ -94,6 +94,7 @@ namespace Telerik.WebControls.Design.Ajax
 		/// </summary>
 		protected override void Dispose(bool disposing)
 		{
+			base.Dispose(disposing);
 		}
 
 		/// <summary>
