@@ -153,12 +153,12 @@ namespace Telerik.RadAjaxPanelDesign
 			// Starts from the inverse of the current value and keeps it only when context is not a
 			// bool. The setter always passes a bool, so in practice the passed value is written: a
 			// context of true sets IsSticky to true.
-			bool oldIsSticky = !((AjaxLoadingPanel)Component).IsSticky;
+			bool isSticky = !((AjaxLoadingPanel)Component).IsSticky;
 			if(context is bool)
 			{
-				oldIsSticky = (bool)context;
+				isSticky = (bool)context;
 			}
-			System.ComponentModel.TypeDescriptor.GetProperties(typeof(AjaxLoadingPanel))["IsSticky"].SetValue(Component, oldIsSticky);
+			System.ComponentModel.TypeDescriptor.GetProperties(typeof(AjaxLoadingPanel))["IsSticky"].SetValue(Component, isSticky);
 
 			return true;
 		}

@@ -177,13 +177,13 @@ namespace Telerik.WebControls.Design.Ajax
 			// Starts from the inverse of the current value and keeps it only when context is not a
 			// bool. Because the setter always passes a bool, the chosen value is what gets
 			// written.
-			bool oldEnableAJAX = !((RadAjaxManager)Component).EnableAJAX;
+			bool enable = !((RadAjaxManager)Component).EnableAJAX;
 			if(context is bool)
 			{
-				oldEnableAJAX = (bool)context;
+				enable = (bool)context;
 			}
 
-			System.ComponentModel.TypeDescriptor.GetProperties(typeof(RadAjaxManager))["EnableAJAX"].SetValue(Component, oldEnableAJAX);
+			System.ComponentModel.TypeDescriptor.GetProperties(typeof(RadAjaxManager))["EnableAJAX"].SetValue(Component, enable);
 
 			return true;
 		}
@@ -192,13 +192,13 @@ namespace Telerik.WebControls.Design.Ajax
 		protected bool EnableOutsideScriptsCallback(object context)
 		{
 			// Same rule as EnableAJAXCallback, applied to EnableOutsideScripts.
-			bool oldEnableAJAX = !((RadAjaxManager)Component).EnableOutsideScripts;
+			bool enable = !((RadAjaxManager)Component).EnableOutsideScripts;
 			if(context is bool)
 			{
-				oldEnableAJAX = (bool)context;
+				enable = (bool)context;
 			}
 
-			System.ComponentModel.TypeDescriptor.GetProperties(typeof(RadAjaxManager))["EnableOutsideScripts"].SetValue(Component, oldEnableAJAX);
+			System.ComponentModel.TypeDescriptor.GetProperties(typeof(RadAjaxManager))["EnableOutsideScripts"].SetValue(Component, enable);
 
 			return true;
 		}
@@ -207,13 +207,13 @@ namespace Telerik.WebControls.Design.Ajax
 		protected bool EnablePageHeadUpdateCallback(object context)
 		{
 			// Same rule as EnableAJAXCallback, applied to EnablePageHeadUpdate.
-			bool oldEnableAJAX = !((RadAjaxManager)Component).EnablePageHeadUpdate;
+			bool enable = !((RadAjaxManager)Component).EnablePageHeadUpdate;
 			if(context is bool)
 			{
-				oldEnableAJAX = (bool)context;
+				enable = (bool)context;
 			}
 
-			System.ComponentModel.TypeDescriptor.GetProperties(typeof(RadAjaxManager))["EnablePageHeadUpdate"].SetValue(Component, oldEnableAJAX);
+			System.ComponentModel.TypeDescriptor.GetProperties(typeof(RadAjaxManager))["EnablePageHeadUpdate"].SetValue(Component, enable);
 
 			return true;
 		}
