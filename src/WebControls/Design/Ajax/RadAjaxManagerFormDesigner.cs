@@ -53,7 +53,7 @@ namespace Telerik.WebControls.Design.Ajax
 		/// Walks up the parents and returns the first Page or UserControl reached, or null if
 		/// neither is found. The starting control itself is never returned.
 		/// </summary>
-		private Control GetHtmlForm(Control control)
+		private Control GetPageOrUserControl(Control control)
 		{
 			while(control != null && !(control is Page))
 			{
