@@ -50,7 +50,7 @@ namespace Telerik.WebControls.Design.Ajax
             
 			return items;
 		}
-        #region LearningCenter Actions
+        #region Configure Action
 
 		/// <summary>
 		/// Unlike the other actions, this one does not switch to the wait cursor.

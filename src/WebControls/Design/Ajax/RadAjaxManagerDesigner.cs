@@ -85,7 +85,7 @@ namespace Telerik.WebControls.Design.Ajax
 					designerVerbs = new DesignerVerbCollection();
 					designerVerbs.Add(new DesignerVerb("Configure Ajax Manager", new EventHandler(OnControlsToUpdate)));
 				}
-				return designerVerbs; ;
+				return designerVerbs;
 			}
 		}
 
