@@ -36,7 +36,7 @@ namespace Telerik.WebControls
 				if(comp is AjaxUpdateGroup)
 				{
 					System.Web.UI.Control ctl = (System.Web.UI.Control)comp;
-					string id = (comp as System.Web.UI.Control).UniqueID;
+					string id = ctl.UniqueID;
 					// Components that report no UniqueID are left out of the list.
 					if(id != null)
 					{

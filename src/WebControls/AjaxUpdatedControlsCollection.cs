@@ -75,7 +75,7 @@ namespace Telerik.WebControls
 
 			foreach(  AjaxUpdatedControl updatedControl in this)
 			{
-				sb.AppendFormat("{0}", updatedControl.SerializeToJavascript( manager ));
+				sb.Append( updatedControl.SerializeToJavascript( manager ));
 
 				if ( count > 1 )
 				{

@@ -21,7 +21,6 @@ namespace Telerik.WebControls
 
 			result.Append("<script type='text/javascript'>\r\n\t");
 			WebServiceData serviceData = null;
-			string methodText = string.Empty;
 			foreach(WebServiceReference service in services)
 			{
 				serviceData = new WebServiceData(service.Path);
@@ -33,8 +32,7 @@ namespace Telerik.WebControls
 					result.Append(string.Format("this.ServicePath = '{0}';\r\n\t", ResolveURI(service.Path)));
 					foreach(MethodInfo methodInfo in serviceData.WebMethods)
 					{
-						methodText = GenerateProxyMethod(methodInfo, service.PerformAsyncronousRequests);
-						result.Append(methodText);
+						result.Append(GenerateProxyMethod(methodInfo, service.PerformAsyncronousRequests));
 					}
 					result.Append("};\r\n\t");
 
@@ -99,8 +97,7 @@ namespace Telerik.WebControls
 				createProxyMethodName = "CreateSyncProxyMethod";
 			}
 
-			string mText = string.Format("\tRadAjaxServiceNamespace.{0}(this, \"{1}\"{2});\r\n\t", createProxyMethodName, methodInfo.Name, mParams);
-			return mText;
+			return string.Format("\tRadAjaxServiceNamespace.{0}(this, \"{1}\"{2});\r\n\t", createProxyMethodName, methodInfo.Name, mParams);
 		
 		}
 	}

@@ -31,7 +31,7 @@ namespace Telerik.WebControls
 				if (comp is Control)
 				{
 					Control ctl = (Control) comp;
-					string id = (comp as Control).UniqueID;
+					string id = ctl.UniqueID;
 					// Leaves out the updating control itself, its direct children and update
 					// groups, and skips controls with a null UniqueID.
 					if (id != null && id != radAjaxControl.UniqueID && !(ctl.Parent == radAjaxControl) && !(ctl is AjaxUpdateGroup))
